@@ -78,7 +78,7 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
                         // registered before importing.
                         WorkbookFormatProvidersManager.RegisterFormatProvider(formatProvider);
                         Workbook workbook;
-                        using (System.IO.Stream input = new FileStream(filePath, FileMode.Open))
+                        using (System.IO.Stream input = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             workbook = WorkbookFormatProvidersManager.Import(extension, input);
                         }
@@ -140,10 +140,14 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
                             foreach (DataColumn col in resultTable.Columns)
                             {
                                 // Row 0 holds the headers (HDR=NO). They become the column names,
-                                // then the row is removed. A sheet with no rows throws here, and
+                                // then the row is removed. A blank header keeps the provider's
+                                // name (F1, F2, ...). A sheet with no rows throws here, and
                                 // repeated header text throws DuplicateNameException on rename.
                                 var columnName = resultTable.Rows[0][col.ColumnName].ToString().Trim();
-                                col.ColumnName = columnName;
+                                if (columnName != string.Empty)
+                                {
+                                    col.ColumnName = columnName;
+                                }
                             }
                             resultTable.Rows.RemoveAt(0);
                         }
@@ -162,7 +166,7 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
                         var formatProvider = new XlsxFormatProvider();
                         WorkbookFormatProvidersManager.RegisterFormatProvider(formatProvider);
                         Workbook workbook;
-                        using (System.IO.Stream input = new FileStream(filePath, FileMode.Open))
+                        using (System.IO.Stream input = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             workbook = WorkbookFormatProvidersManager.Import(extension, input);
                         }
@@ -253,7 +257,7 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
                         var formatProvider = new XlsxFormatProvider();
                         WorkbookFormatProvidersManager.RegisterFormatProvider(formatProvider);
                         Workbook workbook;
-                        using (System.IO.Stream input = new FileStream(filePath, FileMode.Open))
+                        using (System.IO.Stream input = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             workbook = WorkbookFormatProvidersManager.Import(extension, input);
                         }

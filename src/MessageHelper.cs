@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
 using Telerik.Windows.Controls;
 using Strings = MELDADEX.App.ImportUtility.Resources.Strings;
 
@@ -49,10 +50,12 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
             {
                 parameters.Owner = iOwner;
             }
-            // result is read right after RadWindow.Confirm returns, so it stays null unless Closed
-            // has fired by then.
-            parameters.Closed += (sender, arg) => { result = arg.DialogResult; };
+            // RadWindow.Confirm returns before the dialog is closed, so a nested dispatcher frame
+            // waits until Closed has set result.
+            var frame = new DispatcherFrame();
+            parameters.Closed += (sender, arg) => { result = arg.DialogResult; frame.Continue = false; };
             RadWindow.Confirm(parameters);
+            Dispatcher.PushFrame(frame);
             return result;
         }
     }

@@ -38,6 +38,17 @@ namespace MELDADEX.App.ImportUtility.Common.Tests
         }
 
         [Fact]
+        public void FileOpenForWritingElsewhere_IsStillRead()
+        {
+            using (new FileStream(BookPath, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+            {
+                Assert.Equal(new[] { "Notes", "Items" }, ExcelFileHelper.GetSheetNameList(BookPath));
+                Assert.Equal(new[] { "Code", "Name", "Qty" }, ExcelFileHelper.GetColumnListWithSheetName(BookPath, "Items"));
+                Assert.Equal(2, ExcelFileHelper.GetDataTableWithSheetName(BookPath, "Items").Rows.Count);
+            }
+        }
+
+        [Fact]
         public void MissingFile_ThrowsForColumnsAndTable_EmptySheetList()
         {
             var filePath = TestFiles.Missing("book.xlsx");
