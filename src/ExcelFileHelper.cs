@@ -87,13 +87,13 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
                         {
                             // sheetName must match an existing sheet exactly, otherwise this is
                             // null and the loop below throws.
-                            var firstWorksheet = workbook.Worksheets[sheetName];
+                            var worksheet = workbook.Worksheets[sheetName];
                             var rowIndex = 0;
                             // Only row 0 is read. CellValueFormat("") gives the unformatted value
                             // text, and empty cells give an empty string.
-                            for (int j = 0; j < firstWorksheet.UsedCellRange.ColumnCount; j++)
+                            for (int j = 0; j < worksheet.UsedCellRange.ColumnCount; j++)
                             {
-                                var cellValue = firstWorksheet.Cells[rowIndex, j].GetValue();
+                                var cellValue = worksheet.Cells[rowIndex, j].GetValue();
                                 var columnName = cellValue.Value != null ? cellValue.Value.GetResultValueAsString(new CellValueFormat("")).Trim() : string.Empty;
                                 columnNameList.Add(columnName);
                             }
@@ -173,11 +173,11 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
 
                         if (workbook != null)
                         {
-                            var firstWorksheet = workbook.Worksheets[sheetName];
+                            var worksheet = workbook.Worksheets[sheetName];
                             var rowIndex = 0;
-                            for (int j = 0; j < firstWorksheet.UsedCellRange.ColumnCount; j++)
+                            for (int j = 0; j < worksheet.UsedCellRange.ColumnCount; j++)
                             {
-                                var cellValue = firstWorksheet.Cells[rowIndex, j].GetValue();
+                                var cellValue = worksheet.Cells[rowIndex, j].GetValue();
                                 var columnName = cellValue.Value != null ? cellValue.Value.GetResultValueAsString(new CellValueFormat("")).Trim() : string.Empty;
                                 // A repeated header throws DuplicateNameException, and an empty
                                 // header gets a generated column name.
@@ -186,12 +186,12 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
 
                             // Starts at 1 because row 0 supplied the headers. For example, a used
                             // range of 5 rows gives 4 table rows.
-                            for (int j = 1; j < firstWorksheet.UsedCellRange.RowCount; j++)
+                            for (int j = 1; j < worksheet.UsedCellRange.RowCount; j++)
                             {
                                 var tableRow = resultTable.NewRow();
-                                for (int i = 0; i < firstWorksheet.UsedCellRange.ColumnCount; i++)
+                                for (int i = 0; i < worksheet.UsedCellRange.ColumnCount; i++)
                                 {
-                                    var cellValue = firstWorksheet.Cells[j, i].GetValue();
+                                    var cellValue = worksheet.Cells[j, i].GetValue();
                                     // Values are strings, and empty cells become empty strings
                                     // rather than DBNull.
                                     tableRow[i] = cellValue.Value != null ? cellValue.Value.GetResultValueAsString(new CellValueFormat("")) : string.Empty;
