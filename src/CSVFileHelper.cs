@@ -51,12 +51,12 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
                 {
                     csvParser.TextFieldType = FieldType.Delimited;
                     csvParser.SetDelimiters(",");
-                    var columnListData = csvParser.ReadFields();
-                    foreach (var columnListDatum in columnListData)
+                    var headerFields = csvParser.ReadFields();
+                    foreach (var headerField in headerFields)
                     {
                         // Headers are trimmed. A repeated header throws DuplicateNameException,
                         // and an empty one gets a generated column name.
-                        resultTable.Columns.Add(columnListDatum.Trim());
+                        resultTable.Columns.Add(headerField.Trim());
                     }
                     while (!csvParser.EndOfData)
                     {
@@ -64,7 +64,7 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
                         var tableRow = resultTable.NewRow();
                         // Cells are taken by header count, so a shorter line throws and fields
                         // beyond the header are dropped. All values stay strings.
-                        for (int i = 0; i < columnListData.Length; i++)
+                        for (int i = 0; i < headerFields.Length; i++)
                         {
                             tableRow[i] = fields[i];
                         }
