@@ -28,8 +28,7 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
                     columnNameList = csvParser.ReadFields().ToList();
                     for (int i = 0; i < columnNameList.Count; i++)
                     {
-                        var columnName = columnNameList[i].Trim();
-                        columnNameList[i] = columnName;
+                        columnNameList[i] = columnNameList[i].Trim();
                     }
                 }
 

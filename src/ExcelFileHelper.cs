@@ -78,7 +78,7 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
                         // registered before importing.
                         WorkbookFormatProvidersManager.RegisterFormatProvider(formatProvider);
                         Workbook workbook;
-                        using (System.IO.Stream input = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                        using (Stream input = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             workbook = WorkbookFormatProvidersManager.Import(extension, input);
                         }
@@ -166,7 +166,7 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
                         var formatProvider = new XlsxFormatProvider();
                         WorkbookFormatProvidersManager.RegisterFormatProvider(formatProvider);
                         Workbook workbook;
-                        using (System.IO.Stream input = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                        using (Stream input = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             workbook = WorkbookFormatProvidersManager.Import(extension, input);
                         }
@@ -257,7 +257,7 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
                         var formatProvider = new XlsxFormatProvider();
                         WorkbookFormatProvidersManager.RegisterFormatProvider(formatProvider);
                         Workbook workbook;
-                        using (System.IO.Stream input = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                        using (Stream input = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             workbook = WorkbookFormatProvidersManager.Import(extension, input);
                         }

@@ -48,7 +48,6 @@ namespace MELDADEX.App.ImportUtility.Common.Helper
             try
             {
                 var fileName = Path.GetFileName(filePath);
-                var extension = Path.GetExtension(filePath);
                 if (!File.Exists(filePath))
                 {
                     var fileNotExistEx = new FileNotFoundException(fileName);
